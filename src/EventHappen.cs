@@ -343,7 +343,7 @@ public class EventHappen : MonoBehaviour
             //免费的早餐
             zaoshang_good[0].SetActive(true);
             SwitchPower(0, 0, 0, 0); 
-            SwitchAbility(12, 0, 0, 3);
+            SwitchAbility(0, 12, 0, 3);
             if (EventText.GetComponent<TMP_Text>().text.Equals("本回合没有突发事件~"))
             {
                 EventText.GetComponent<TMP_Text>().text = "";

@@ -110,7 +110,7 @@ public class Player : MonoBehaviour
         }
         
         //上午
-        if(timeManager.gameduration.Equals("上午"))
+        if(timeManager.gameduration.Equals("早上"))
         {
             if(timeManager.gameHour  == 6)
             {

@@ -97,8 +97,8 @@ public class UIManager : MonoBehaviour
 
     public void CheckPaperUI()
     {
-        // Day one fires whenever the hour is exactly 18, with no paperUITemp check, so each call
-        // in that hour adds to paperUITemp again.
+        // Day one fires whenever the hour is exactly 18, with no paperUITemp check; it opens page 0
+        // and leaves the count to NextPaperUI.
         if (timeManager.gameday.Equals("一") && timeManager.gameHour==18)
         {
             paperUI.SetActive(true);
@@ -107,11 +107,10 @@ public class UIManager : MonoBehaviour
                 paperIText[i].SetActive(false);
             }
             paperIText[0].SetActive(true);
-            paperUITemp++;
         }
 
         // Each later note needs paperUITemp to equal the step before it, so the notes fire once
-        // and in order; two NextPaperUI clicks plus day one's increment make 3, not 2.
+        // and in order; the two NextPaperUI clicks through day one's pages make 2.
         if (timeManager.gameday.Equals("二") && timeManager.gameHour >= 0 && paperUITemp ==2 )//当天零点就触发
         {
             paperUI.SetActive(true);
