@@ -219,7 +219,6 @@ public static class Scenes
         ui.UI_zixin = Label("Confidence").gameObject;
         ui.paperUI = Hidden("PlotPanel");
         ui.paperIText = HiddenAll("PlotPage0", "PlotPage1", "PlotPage2", "PlotPage3", "PlotPage4", "PlotPage5");
-        ui.instructionUI = new[] { instructions };
         ui.selectPanel = selectPanel;
         ui.playerManager = player.gameObject;
         ui.timeManager = time;
