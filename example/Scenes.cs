@@ -187,7 +187,6 @@ public static class Scenes
             tip.AddComponent<RectTransform>();
             actionButtons[i].AddComponent<ShowUI>().selectTipUI = tip;
         }
-        select.selectButtonIndexMax = 2;
         select.selectButton = actionButtons;
         select.selectBox = new[] { Picture("PlanSlot0", "mask", true).gameObject, Picture("PlanSlot1", "mask", true).gameObject, Picture("PlanSlot2", "mask", true).gameObject };
         select.UIMask = Picture("SlotMask", "mask", false).gameObject;
@@ -204,7 +203,6 @@ public static class Scenes
         gameManager.LoadingCanvas = loadingCanvas;
         gameManager.timeManager = gm;
         gameManager.eventManager = events.gameObject;
-        gameManager.absorbMaxNum = 2;
 
         GameObject instructions = new GameObject("InstructionPanel");
         instructions.AddComponent<OffUI>().target = instructions;
