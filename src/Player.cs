@@ -130,16 +130,15 @@ public class Player : MonoBehaviour
         //下午
         if(timeManager.gameduration.Equals("下午"))
         {
-            if(timeManager.gameHour  == 12)
+            // 12:00 takes the morning's rates as the first afternoon turn, except on day 三, where
+            // every afternoon turn takes the lighter rates.
+            if(timeManager.gameHour  == 12 && !timeManager.gameday.Equals("三"))
             {
                 Ability_yuyue -= 10;
                 Ability_jie -= 15;
                 Ability_pilao += 7;
             }
-
-            // On day 三 this applies on top of the 12:00 change, so that turn takes both sets, for
-            // example -15 mood in total.
-            if(timeManager.gameday.Equals("三"))
+            else if(timeManager.gameday.Equals("三"))
             {
                 Ability_yuyue -= 5;
                 Ability_jie -= 10;

@@ -132,19 +132,19 @@ public class SituationManager : MonoBehaviour
             // is skipped that day.
             if(timeManager.gameday.Equals("三"))
             {
-                situationText.text += "\n该回合愉悦值-10，饱腹值-15，疲劳值+7。(该时段每回合变化)\t";
-                Ability_yuyue -= 10;
-                Ability_jie -= 15;
-                Ability_pilao += 7;
+                situationText.text += "\n该回合愉悦值-5，饱腹值-10，疲劳值+5。(该时段每回合变化)\t";
+                Ability_yuyue -= 5;
+                Ability_jie -= 10;
+                Ability_pilao += 5;
             }
             else
             {
                 if(timeManager.gameHour  == 12)
                 {
-                    situationText.text += "\n该回合愉悦值-5，饱腹值-10，疲劳值+5。(该时段每回合变化)\t";
-                    Ability_yuyue -= 5;
-                    Ability_jie -= 10;
-                    Ability_pilao += 5;
+                    situationText.text += "\n该回合愉悦值-10，饱腹值-15，疲劳值+7。(该时段每回合变化)\t";
+                    Ability_yuyue -= 10;
+                    Ability_jie -= 15;
+                    Ability_pilao += 7;
                 }
                 else
                 {

@@ -246,14 +246,14 @@ public class UIManager : MonoBehaviour
     //选择面板UI
     public void OnSelectPanel()
     {
-        // Toggles, so each call flips the panel; OffSelectPanel hides it without changing this
-        // flag.
+        // Toggles, so each call flips the panel; OffSelectPanel hides it and clears this flag.
         isSelectPanel = !isSelectPanel;
         selectPanel.SetActive(isSelectPanel);
     }
 
     public void OffSelectPanel()
     {
+        isSelectPanel = false;
         selectPanel.SetActive(false);
     }
 

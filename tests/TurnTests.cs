@@ -199,7 +199,7 @@ public class TurnTests : Play
         foreach ((string day, int hour, string change) in new[]
         {
             ("一", 18, "-12 -12 10"), ("一", 20, "-7 -10 10"), ("二", 0, "-7 -10 10"), ("二", 2, "-15 -10 15"), ("二", 6, "-15 -10 15"),
-            ("二", 8, "-10 -15 7"), ("二", 12, "-22 -27 17"), ("二", 14, "-12 -12 10"), ("三", 12, "-15 -25 12"), ("三", 14, "-5 -10 5")
+            ("二", 8, "-10 -15 7"), ("二", 12, "-10 -15 7"), ("二", 14, "-12 -12 10"), ("三", 12, "-5 -10 5"), ("三", 14, "-5 -10 5")
         })
         {
             Clock.gamedayIndex = day == "一" ? 0 : day == "二" ? 1 : 2;
@@ -208,6 +208,10 @@ public class TurnTests : Play
             int[] before = Health();
             Player.NextSubAbility();
             Assert.Equal(day + hour + " " + change, day + hour + " " + string.Join(" ", Diff(Health(), before).Take(3)));
+            SituationManager brief = SituationManager.Instance;
+            brief.Ability_yuyue = brief.Ability_jie = brief.Ability_pilao = 0;
+            brief.DurationText();
+            Assert.Equal(day + hour + " " + change, day + hour + " " + string.Join(" ", brief.Ability_yuyue, brief.Ability_jie, brief.Ability_pilao));
         }
     }
 
