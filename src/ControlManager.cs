@@ -51,32 +51,30 @@ public class ControlManager : MonoBehaviour
         {
             // Key 1 (on press) takes two game hours away; key 2 (on release) adds two. Nothing
             // here bounds gameHour.
-            timeManager.GetComponent<TimeManager>().gameHour--;
-            timeManager.GetComponent<TimeManager>().gameHour--;
+            timeManager.gameHour -= 2;
             
         }
 
         if(Input.GetKeyUp(KeyCode.Alpha2))
         {
-            timeManager.GetComponent<TimeManager>().gameHour++;
-            timeManager.GetComponent<TimeManager>().gameHour++;
+            timeManager.gameHour += 2;
         }
         if(Input.GetKeyUp(KeyCode.Alpha3))
         {
             // The day label and gamedayIndex are set together so the text and index stay matched;
             // keys 3 to 5 pick days 0 to 2.
-            timeManager.GetComponent<TimeManager>().gameday = "一";
-            timeManager.GetComponent<TimeManager>().gamedayIndex = 0;
+            timeManager.gameday = "一";
+            timeManager.gamedayIndex = 0;
         }
         if(Input.GetKeyUp(KeyCode.Alpha4))
         {
-            timeManager.GetComponent<TimeManager>().gameday = "二";
-            timeManager.GetComponent<TimeManager>().gamedayIndex = 1;
+            timeManager.gameday = "二";
+            timeManager.gamedayIndex = 1;
         }
         if(Input.GetKeyUp(KeyCode.Alpha5))
         {
-            timeManager.GetComponent<TimeManager>().gameday = "三";
-            timeManager.GetComponent<TimeManager>().gamedayIndex = 2;
+            timeManager.gameday = "三";
+            timeManager.gamedayIndex = 2;
         }
 
     }

@@ -143,7 +143,7 @@ public class Select : MonoBehaviour
             // Calls EqualityPower once per "build confidence" slot; three slots give three calls.
             for (int i = temp_develop; i > 0; i--)
             {
-                developeDisk.GetComponent<DevelopeDisk>().EqualityPower();
+                developeDisk.EqualityPower();
             }
             temp_develop = 0;
         }
