@@ -95,37 +95,37 @@ public class NpcEvent : MonoBehaviour
     }
 
     /// <summary>
-    /// temp is the 1-based team number shown to the player, so array lookups subtract 1.
+    /// teamNumber is the 1-based team number shown to the player, so array lookups subtract 1.
     /// </summary>
-    public void StopEvent(int temp) 
+    public void StopEvent(int teamNumber) 
     {
-        NpcEventText.text += "\n<color=#373013>第"+temp.ToString()+"组：</color><color=#373013>";
+        NpcEventText.text += "\n<color=#373013>第"+teamNumber.ToString()+"组：</color><color=#373013>";
         //解决问题的时间久一点
         indexEvent = UnityEngine.Random.Range(0,10);
         if(indexEvent < 1)
         {
-            npcArray[temp-1].stopCombo = 3;
+            npcArray[teamNumber-1].stopCombo = 3;
             NpcEventText.text += "<color=#877ECF>该组由于不眠不休的特种兵训练，使得小组成员们都爆肝过度，于是后面觉得狗命要紧，决定集体睡觉。（该小组开发停止剩余3回合）</color>\r";
         }
         if(1 <= indexEvent && indexEvent < 4)
         {
-            npcArray[temp-1].stopCombo = 2;
+            npcArray[teamNumber-1].stopCombo = 2;
             NpcEventText.text += "<color=#877ECF>在开发途中发生了争执，需要重写策划书调整进程。（该小组开发停止剩余2回合）</color>\r";
         }     
         if(4 <= indexEvent && indexEvent < 10)
         {
-            npcArray[temp-1].stopCombo = 1;
+            npcArray[teamNumber-1].stopCombo = 1;
             NpcEventText.text += "<color=#877ECF>该组十分地佛系，天真地认为时间很充裕，他们决定先摆一会先。（该小组开发停止剩余1回合）</color>\r";
         }    
     }    
 
-    public void BadEvent(int temp)
+    public void BadEvent(int teamNumber)
     {
         // Picks which role fills the message for texts 7-10, so workName needs at least four
         // entries.
         plotWork = UnityEngine.Random.Range(0,4);
 
-        NpcEventText.text += "\n<color=#373013>第"+temp.ToString()+"组：</color><color=#373013>";
+        NpcEventText.text += "\n<color=#373013>第"+teamNumber.ToString()+"组：</color><color=#373013>";
         // The upper bound is exclusive, giving eleven equally likely texts numbered 0 to 10.
         indexEvent = UnityEngine.Random.Range(0,11);   
         if(indexEvent == 0)
@@ -152,16 +152,16 @@ public class NpcEvent : MonoBehaviour
         {NpcEventText.text += "<color=#FF3742>组内的"+ workName[plotWork]+"因爆肝过度，弱不胜衣，需要休息躺平一会。</color> \r";}
     }
 
-    public void NormalEvent(int temp)
+    public void NormalEvent(int teamNumber)
     {
-        NpcEventText.text += "\n<color=#373013>第"+temp.ToString()+"组：</color><color=#373013>";
+        NpcEventText.text += "\n<color=#373013>第"+teamNumber.ToString()+"组：</color><color=#373013>";
         NpcEventText.text += "<color=#ECBF0D>恢复到正常的开发状态中...</color> \r";
 
     }
 
-    public void GoodEvent(int temp)
+    public void GoodEvent(int teamNumber)
     {
-        NpcEventText.text += "\n<color=#373013>第"+temp.ToString()+"组：</color><color=#373013>";
+        NpcEventText.text += "\n<color=#373013>第"+teamNumber.ToString()+"组：</color><color=#373013>";
 
         // Weights are 10, 4, 4 and 2 out of 20, so the last text shows 10% of the time.
         indexEvent = UnityEngine.Random.Range(0,20);
