@@ -92,8 +92,7 @@ public class BrithNpc : MonoBehaviour
                 }
                 else if (2 < npcWork[i])
                 {
-                    npcWork[i]--;
-                    npcWork[i] = npcWork[i] - 1;
+                    npcWork[i] -= 2;
                 }
                 npcWorkLastNum += npcWork[i];
             }

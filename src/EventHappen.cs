@@ -103,9 +103,6 @@ public class EventHappen : MonoBehaviour
                 Index_zaoshang_bad1();
                 Index_zaoshang_bad2();
                 Index_zaoshang_good1();
-                // This return ends the method early. It has no effect on the result because no
-                // later branch can match "下午" again.
-                return;
             }
             else
             {

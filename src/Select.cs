@@ -93,10 +93,10 @@ public class Select : MonoBehaviour
     {
         // Adds the temp values to the current stats, so repeated calls before a reset would add
         // them twice.
-        player.GetComponent<Player>().Ability_yuyue = temp_yuyue + player.GetComponent<Player>().Ability_yuyue;
-        player.GetComponent<Player>().Ability_jie = temp_jie + player.GetComponent<Player>().Ability_jie;
-        player.GetComponent<Player>().Ability_pilao = temp_pilao + player.GetComponent<Player>().Ability_pilao;
-        player.GetComponent<Player>().Ability_zixin = temp_zixin + player.GetComponent<Player>().Ability_zixin;
+        player.GetComponent<Player>().Ability_yuyue += temp_yuyue;
+        player.GetComponent<Player>().Ability_jie += temp_jie;
+        player.GetComponent<Player>().Ability_pilao += temp_pilao;
+        player.GetComponent<Player>().Ability_zixin += temp_zixin;
 
 
         //这个Temp数据是用来计算NPC交互的，比玩家慢一回合
@@ -130,7 +130,7 @@ public class Select : MonoBehaviour
         {
             // Sleeping around with late hours: gameHour is not wrapped here, so 22 + 4 gives 26
             // and is left to the time code.
-            timeManager.GetComponent<TimeManager>().gameHour = timeManager.GetComponent<TimeManager>().gameHour + temp_Hour;
+            timeManager.GetComponent<TimeManager>().gameHour += temp_Hour;
             temp_Hour = 0;
         }
 

@@ -106,8 +106,8 @@ public class  TimeManager : MonoBehaviour
     public void TimeShow()
     {
         gameHourText.GetComponent<Text>().text = gameHour.ToString();
-        gameDayText.GetComponent<Text>().text = gameday.ToString();
-        gameDurationText.GetComponent<Text>().text = gameduration.ToString();
+        gameDayText.GetComponent<Text>().text = gameday;
+        gameDurationText.GetComponent<Text>().text = gameduration;
     }
 
     public void EndGame()

@@ -180,7 +180,7 @@ public class UIManager : MonoBehaviour
         //绿字替换文字
         ColorUtility.TryParseHtmlString("#2C9A1D", out Color green_ok);
         //黄字替换文字
-        ColorUtility.TryParseHtmlString("#D48E00", out Color yellow_warming);
+        ColorUtility.TryParseHtmlString("#D48E00", out Color yellow_warning);
         //红字替换文字
         ColorUtility.TryParseHtmlString("#F82000", out Color red_danger);
 
@@ -192,7 +192,7 @@ public class UIManager : MonoBehaviour
         }
         if (10 < playerManager.GetComponent<Player>().Ability_yuyue && playerManager.GetComponent<Player>().Ability_yuyue <= 30)
         {
-            UI_yuyue.GetComponent<Text>().color = yellow_warming;
+            UI_yuyue.GetComponent<Text>().color = yellow_warning;
         }
         if (30 < playerManager.GetComponent<Player>().Ability_yuyue)
         {
@@ -206,7 +206,7 @@ public class UIManager : MonoBehaviour
         }
         if (10 < playerManager.GetComponent<Player>().Ability_jie && playerManager.GetComponent<Player>().Ability_jie <= 30)
         {
-            UI_jie.GetComponent<Text>().color = yellow_warming;
+            UI_jie.GetComponent<Text>().color = yellow_warning;
         }
         if (30 < playerManager.GetComponent<Player>().Ability_jie)
         {
@@ -219,7 +219,7 @@ public class UIManager : MonoBehaviour
             UI_pilao.GetComponent<Text>().color = green_ok;
         }if (70 <= playerManager.GetComponent<Player>().Ability_pilao && playerManager.GetComponent<Player>().Ability_pilao < 90)
         {
-            UI_pilao.GetComponent<Text>().color = yellow_warming;
+            UI_pilao.GetComponent<Text>().color = yellow_warning;
         }if (90 <= playerManager.GetComponent<Player>().Ability_pilao)
         {
             UI_pilao.GetComponent<Text>().color = red_danger;
@@ -232,7 +232,7 @@ public class UIManager : MonoBehaviour
         }
         if (5 < playerManager.GetComponent<Player>().Ability_zixin && playerManager.GetComponent<Player>().Ability_zixin <= 15)
         {
-            UI_zixin.GetComponent<Text>().color = yellow_warming;
+            UI_zixin.GetComponent<Text>().color = yellow_warning;
         }
         if (15 < playerManager.GetComponent<Player>().Ability_zixin)
         {
