@@ -217,7 +217,7 @@ public class BrithNpc : MonoBehaviour
     public void ButtonPlan()
     {
         // An action costs the team 5 points of that skill from 14:00 in the afternoon or at 18:00,
-        // and 3 points otherwise. The shown code puts no floor on the skills, so they can go
+        // and 3 points otherwise. Nothing here puts a floor on the skills, so they can go
         // negative.
         if(timeManager.gameduration.Equals("下午") && timeManager.gameHour >= 14)
         {

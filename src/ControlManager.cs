@@ -21,7 +21,6 @@ public class ControlManager : MonoBehaviour
     public GameObject NextCanve;
 
     //----------------------------------------------------------
-    //以下方法的添加来解决吸收界面的问题
 
 
     [Header("解决吸收界面的问题")]
@@ -113,7 +112,7 @@ public class ControlManager : MonoBehaviour
             {
                 AbsortButton[i].SetActive(true);
             }
-            //追加操作（切换回）
+            //切换回时收起NPC提示
             for(int i=0; i< npcTip.Length;i++)
             {
                 npcTip[i].SetActive(false);

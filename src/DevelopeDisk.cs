@@ -51,7 +51,7 @@ public class DevelopeDisk : MonoBehaviour
         // grows when EqualityPower is called from outside.
         EqualityDisk();
       
-        EqualityRandNum();//追加的函数
+        EqualityRandNum();//游戏评分
 
         PriceWork();//获奖情况函数
         
@@ -67,7 +67,6 @@ public class DevelopeDisk : MonoBehaviour
     //平衡开发进度
     public void EqualityPower()
     {
-        //补偿函数的追加
             //游戏凌晨（两点及以后）的补偿
         if(timeManager.gameduration.Equals("凌晨") && timeManager.gameHour >= 2)
         {

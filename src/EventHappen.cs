@@ -424,7 +424,7 @@ public class EventHappen : MonoBehaviour
 
     #region 对象功能转换
     /// <summary>
-    /// Adds signed deltas to the player's four skills. The shown code applies no bounds, so skills
+    /// Adds signed deltas to the player's four skills. Nothing here bounds them, so skills
     /// can go below zero or grow without limit.
     /// </summary>
     public void SwitchPower(int power_Plan, int power_Code, int power_Art, int power_Music)

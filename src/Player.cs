@@ -17,7 +17,7 @@ public class Player : MonoBehaviour
 
     [Header("人物健康")]
     public int Ability_yuyue;          //愉悦
-    public int Ability_jie;            //节食
+    public int Ability_jie;            //饱腹
     public int Ability_pilao;          //疲劳
     public int Ability_zixin;          //自信   
 

@@ -128,8 +128,7 @@ public class Select : MonoBehaviour
         //可能会为0，不然第二天会在早上4点打工
         if (temp_Hour != 0)
         {
-            // Sleeping around with late hours: gameHour is not wrapped here, so 22 + 4 gives 26
-            // and is left to the time code.
+            // gameHour is not wrapped here, so 22 + 4 gives 26 and is left to the time code.
             timeManager.GetComponent<TimeManager>().gameHour += temp_Hour;
             temp_Hour = 0;
         }
@@ -192,7 +191,7 @@ public class Select : MonoBehaviour
         }
 
     }
-    public void SelectIcon2()//睡一觉
+    public void SelectIcon2()//吃零食
     {
         if (selectButtonIndex <= selectButtonIndexMax)
         {
@@ -206,10 +205,10 @@ public class Select : MonoBehaviour
         }
 
     }
-    public void SelectIcon3()//打工
+    public void SelectIcon3()//吃饭
     {
-        // Work takes the whole turn, so it is allowed only while no slot is filled.
-        if (selectButtonIndex == 0)//既然是打工，打工显示在第一格
+        // A meal takes the whole turn, so it is allowed only while no slot is filled.
+        if (selectButtonIndex == 0)//吃饭占满整回合，显示在第一格
         {
             selectBox[0].GetComponent<Image>().sprite = selectButton[3].GetComponent<Image>().sprite;//选中的格子变成选中的图片
             selectBox[1].GetComponent<Image>().sprite = boxNo.GetComponent<Image>().sprite;//后面的格子变成红叉
@@ -223,7 +222,7 @@ public class Select : MonoBehaviour
         }
 
     }
-    public void SelectIcon4()//我想开个会!!!
+    public void SelectIcon4()//散步
     {
         if (selectButtonIndex <= selectButtonIndexMax)
         {
@@ -236,7 +235,7 @@ public class Select : MonoBehaviour
         }
 
     }
-    public void SelectIcon5()//找前辈指导
+    public void SelectIcon5()//打游戏
     {
         if (selectButtonIndex <= selectButtonIndexMax)
         {
@@ -250,7 +249,7 @@ public class Select : MonoBehaviour
         }
 
     }
-    public void SelectIcon6()//追求女孩子
+    public void SelectIcon6()//睡觉
     {
         if (selectButtonIndex == 0)
         {

@@ -151,7 +151,7 @@ public class UIManager : MonoBehaviour
 
 
 
-    //刷新能力值//方法一
+    //刷新能力值
     public void EqualityPower()
     {
         //能力值刷新
@@ -185,7 +185,7 @@ public class UIManager : MonoBehaviour
         ColorUtility.TryParseHtmlString("#F82000", out Color red_danger);
 
 
-        //预约//不可能出现比10低的
+        //愉悦//不可能出现比10低的
         if (playerManager.GetComponent<Player>().Ability_yuyue <= 10)
         {
             UI_yuyue.GetComponent<Text>().color = red_danger;
@@ -199,7 +199,7 @@ public class UIManager : MonoBehaviour
             UI_yuyue.GetComponent<Text>().color = green_ok;
         }
 
-        //睏
+        //饱腹
         if (playerManager.GetComponent<Player>().Ability_jie <= 10)
         {
             UI_jie.GetComponent<Text>().color = red_danger;
@@ -259,7 +259,7 @@ public class UIManager : MonoBehaviour
 
 
     /// <summary>
-    ///当前版本没有事件
+    ///显示本回合没有突发事件
     /// </summary>
     public void OffEventText()
     {
