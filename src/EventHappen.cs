@@ -1,4 +1,4 @@
-using TMPro;//对话库
+using TMPro;//文字库
 using UnityEngine;
 
 //突发性事件控制类

@@ -12,7 +12,7 @@ public class RankingList : MonoBehaviour
    //小组名次排序
     [Header("获取最初始的数值值")]
     public BrithNpc[] npc;
-    public float[] finshArray;         //获取npc 与 playe r的数值
+    public float[] finshArray;         //获取npc 与 player的数值
     public float[] sortArray;          //给上面的数值应用来排序的       
     public int[] indexArray;           //获取排好序的下标
     public int[] indexTempArray;       //判断上面顺序不变，值改变
